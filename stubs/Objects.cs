@@ -248,7 +248,7 @@ namespace UnityEngine
             copy.transform.position = position;
             foreach (var pair in copies.Where(p => p.Key is Component && !(p.Key is Transform)))
                 for (Type type = pair.Key.GetType(); type != typeof(Component); type = type.BaseType)
-                    foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => (f.Attributes & FieldAttributes.NotSerialized) == 0))
+                    foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsDefined(typeof(NonSerializedAttribute))))
                         field.SetValue(pair.Value, Remap(field.GetValue(pair.Key), copies));
             foreach (var behaviour in copies.Values.OfType<MonoBehaviour>().ToList()) Send(behaviour, "Awake");
             return copy;

@@ -9,8 +9,7 @@ public class IntroTests
     [Fact]
     public void EscapeReleasedLoadsTown()
     {
-        Engine.Scenes["Intro"] = () => new GameObject("Intro").AddComponent<Intro>();
-        Engine.Scenes["Town"] = () => { };
+        Scenes.Register();
         Engine.Load("Intro");
         Engine.Frame(0.02f);
         Assert.Equal("Intro", Engine.SceneName);
