@@ -311,9 +311,9 @@ public class CharacterCreationManager : MonoBehaviour
 
         GameMaster.instance.Player1FreePoints = _Player1FreePoints;
 
-        GameMaster.instance.Player1Skin = _Player1Skin;
+        GameMaster.instance.Player1Skin = (int[])_Player1Skin.Clone();
 
-        GameMaster.instance.Player1Stats = _Player1Stats;
+        GameMaster.instance.Player1Stats = (int[])_Player1Stats.Clone();
 
         _Player1IsDone = true;
     }
@@ -431,9 +431,9 @@ public class CharacterCreationManager : MonoBehaviour
 
         GameMaster.instance.Player2FreePoints = _Player2FreePoints;
 
-        GameMaster.instance.Player2Skin = _Player2Skin; 
+        GameMaster.instance.Player2Skin = (int[])_Player2Skin.Clone();
 
-        GameMaster.instance.Player2Stats = _Player2Stats;
+        GameMaster.instance.Player2Stats = (int[])_Player2Stats.Clone();
 
         _Player2IsDone = true;
     }
