@@ -29,8 +29,8 @@ public class CreatorTests : TownTest
         Assert.Equal("1", Text("Player1StatsPoint0"));
         Assert.Equal("4", Text("Player1FreePoints"));
         Assert.Equal("DMG: 1-10", Text("Player1Defences[2]"));
-        for (int i = 0; i < 5; i++) Creator.Player1AddEnudurance();
-        Assert.Equal("4", Text("Player1StatsPoint2"));
+        for (int i = 0; i < 5; i++) Creator.Player1AddStrenght();
+        Assert.Equal("5", Text("Player1StatsPoint0"));
         Assert.Equal("0", Text("Player1FreePoints"));
         Creator.Player2AddResistance();
         Assert.Equal("1", Text("Player2StatsPoint3"));

@@ -74,6 +74,11 @@ public class FieldTests : TownTest
         b.transform.position = new Vector3(10, 10, 0);
         Run(0.02f);
         Assert.Equal(new[] { a, c }, weapon.ListOfUnitsInTrigger);
+        b.transform.position = a.transform.position;
+        Run(0.02f);
+        a.transform.position = new Vector3(10, 10, 0);
+        Run(0.02f);
+        Assert.Equal(new[] { c, b }, weapon.ListOfUnitsInTrigger);
     }
 
     static GameObject Unit(string name, string tag)
