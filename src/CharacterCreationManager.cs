@@ -350,7 +350,7 @@ public class CharacterCreationManager : MonoBehaviour
     }
     public void Player1UpSkin()
     {
-        if (_Player1Skin[_Player1ChoosenSkinCategory] < EquipmentMaster.instance.Skin2.Length - 1)
+        if (_Player1Skin[_Player1ChoosenSkinCategory] < EquipmentMaster.instance.SkinsOfCategory(_Player1ChoosenSkinCategory).Length - 1)
         {
             _Player1Skin[_Player1ChoosenSkinCategory]++;
         }
@@ -462,7 +462,7 @@ public class CharacterCreationManager : MonoBehaviour
     }
     public void Player2UpSkin()
     {
-        if (_Player2Skin[_Player2ChoosenSkinCategory] < EquipmentMaster.instance.Skin2.Length - 1)
+        if (_Player2Skin[_Player2ChoosenSkinCategory] < EquipmentMaster.instance.SkinsOfCategory(_Player2ChoosenSkinCategory).Length - 1)
         {
             _Player2Skin[_Player2ChoosenSkinCategory]++;
         }

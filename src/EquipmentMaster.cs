@@ -14,6 +14,14 @@ public class EquipmentMaster : MonoBehaviour
     public Sprite[] Skin7; //Suit
     public Sprite[] Skin8; //Hat
 
+    /// <summary>
+    /// The array of a creator's skin slot: 0 Skin2, 1 Skin3, 2 Skin5, 3 Skin6, 4 Skin7, 5 Skin8.
+    /// </summary>
+    public Sprite[] SkinsOfCategory(int category)
+    {
+        return new Sprite[][] { Skin2, Skin3, Skin5, Skin6, Skin7, Skin8 }[category];
+    }
+
     private void Awake()
     {
         if (instance == null)

@@ -1,3 +1,4 @@
+using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
@@ -41,6 +42,7 @@ public class CreatorTests : TownTest
     [Fact]
     public void LooksStopAtTheEnds()
     {
+        EquipmentMaster.instance.Skin2 = new Sprite[5]; // more hairs than looks of the other kinds
         for (int i = 0; i < 7; i++) Creator.Player1UpSkinCategory();
         Creator.Player1UpSkin();
         Assert.Equal("Hat 1", Find("Player1Skin6").GetComponent<Image>().sprite.name);
@@ -48,6 +50,9 @@ public class CreatorTests : TownTest
         Assert.Equal("Hat 2", Find("Player1Skin6").GetComponent<Image>().sprite.name);
         for (int i = 0; i < 3; i++) Creator.Player1DownSkin();
         Assert.Equal("Hat 0", Find("Player1Skin6").GetComponent<Image>().sprite.name);
+        Creator.Player2UpSkinCategory();
+        for (int i = 0; i < 4; i++) Creator.Player2UpSkin();
+        Assert.Equal("Hair secondary 2", Find("Player2Skin2").GetComponent<Image>().sprite.name);
     }
 
     [Fact]
@@ -73,5 +78,9 @@ public class CreatorTests : TownTest
         Creator.Player1Restart();
         Assert.Equal("1", Text("Player1StatsPoint0"));
         Assert.Equal("4", Text("Player1FreePoints"));
+        Creator.Player2AddStrenght();
+        Creator.Player2Restart();
+        Assert.Equal("0", Text("Player2StatsPoint0"));
+        Assert.Equal("5", Text("Player2FreePoints"));
     }
 }
