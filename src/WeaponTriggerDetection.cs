@@ -39,7 +39,7 @@ public class WeaponTriggerDetection : MonoBehaviour
 
             ListOfUnitsInTrigger = _CopyOfEnemyInTrigger;
 
-            // GuardExitCity sizes its rebuild from these scratch arrays, so they must be left
+            // ExitTrigger sizes its rebuild from these scratch arrays, so they must be left
             // empty after every change.
             ClearUnusedLists();
         }
@@ -52,7 +52,7 @@ public class WeaponTriggerDetection : MonoBehaviour
     /// Rebuilds the list without leavingUnit, keeping the others' order. Example: [A, B, C] with B
     /// leaving becomes [A, C].
     /// </summary>
-    public void GuardExitCity(GameObject leavingUnit)
+    public void ExitTrigger(GameObject leavingUnit)
     {
         bool isInUnitsList = false;
         int _IndexInList = -1;
@@ -126,7 +126,7 @@ public class WeaponTriggerDetection : MonoBehaviour
     {
         if (other.transform.tag == "Enemy")
         {
-            GuardExitCity(other.gameObject);
+            ExitTrigger(other.gameObject);
         }
     }
 }
