@@ -133,11 +133,9 @@ public class CharacterCreationManager : MonoBehaviour
 
             // XP needed for the level is level × 10. Example: level 3 with 12 xp shows "12/30xp
             // ||3 level".
-            int _TemporaryINT = GameMaster.instance.Player1Level * 10;
-            Player1Level.GetComponent<Text>().text = (GameMaster.instance.Player1Expirience).ToString() +"/"+ _TemporaryINT.ToString() + "xp ||" + GameMaster.instance.Player1Level.ToString() + " level";
+            Player1Level.GetComponent<Text>().text = GameMaster.instance.Player1Expirience.ToString() +"/"+ (GameMaster.instance.Player1Level * 10).ToString() + "xp ||" + GameMaster.instance.Player1Level.ToString() + " level";
             // A level of 0 makes this divisor zero.
-            float _Slider = GameMaster.instance.Player1Expirience / (GameMaster.instance.Player1Level * 10);
-            Player1ExpirienceSlider.GetComponent<Slider>().value = _Slider;
+            Player1ExpirienceSlider.GetComponent<Slider>().value = GameMaster.instance.Player1Expirience / (GameMaster.instance.Player1Level * 10);
 
             _Player1FreePoints = GameMaster.instance.Player1FreePoints;
 
@@ -160,9 +158,8 @@ public class CharacterCreationManager : MonoBehaviour
             //Load Player2 Data
             Player2Name.GetComponent<InputField>().text = GameMaster.instance.Player2Name;
 
-            int _TemporaryINT = GameMaster.instance.Player2Level * 10;
-            Player2Level.GetComponent<Text>().text = (GameMaster.instance.Player2Expirience).ToString() + "/" + _TemporaryINT.ToString() + "xp ||" + GameMaster.instance.Player2Level.ToString() + " level";
-            Player2ExpirienceSlider.GetComponent<Slider>().value = (float)(GameMaster.instance.Player2Expirience / (GameMaster.instance.Player2Level * 10));
+            Player2Level.GetComponent<Text>().text = GameMaster.instance.Player2Expirience.ToString() + "/" + (GameMaster.instance.Player2Level * 10).ToString() + "xp ||" + GameMaster.instance.Player2Level.ToString() + " level";
+            Player2ExpirienceSlider.GetComponent<Slider>().value = GameMaster.instance.Player2Expirience / (GameMaster.instance.Player2Level * 10);
 
             _Player2FreePoints = GameMaster.instance.Player2FreePoints;
 
@@ -210,15 +207,12 @@ public class CharacterCreationManager : MonoBehaviour
             Player1Skin6.GetComponent<Image>().sprite = EquipmentMaster.instance.Skin8[_Player1Skin[5]]; //Hat
 
             //Update Player1 defences (resistance)
-            int _TemporaryINT = _Player1Stats[3] ;
-            Player1Defences[0].GetComponent<Text>().text = "Damage reduction: " + _TemporaryINT.ToString();
+            Player1Defences[0].GetComponent<Text>().text = "Damage reduction: " + _Player1Stats[3].ToString();
             // Max HP = 1 + level + endurance. Example: level 2 with endurance 3 gives 6.
-            _TemporaryINT = 1 + GameMaster.instance.Player1Level + _Player1Stats[2];
-            Player1Defences[1].GetComponent<Text>().text = "Max HP:" + _TemporaryINT.ToString();
+            Player1Defences[1].GetComponent<Text>().text = "Max HP:" + (1 + GameMaster.instance.Player1Level + _Player1Stats[2]).ToString();
             // Damage range runs from strength to strength + 9. Example: strength 4 shows "DMG:
             // 4-13".
-            _TemporaryINT = _Player1Stats[0] + 9;
-            Player1Defences[2].GetComponent<Text>().text = "DMG: " + _Player1Stats[0].ToString() + "-" + _TemporaryINT.ToString();
+            Player1Defences[2].GetComponent<Text>().text = "DMG: " + _Player1Stats[0].ToString() + "-" + (_Player1Stats[0] + 9).ToString();
         }
         if (whichPlayer == 1 || whichPlayer == 2)
         {
@@ -240,12 +234,9 @@ public class CharacterCreationManager : MonoBehaviour
             Player2Skin6.GetComponent<Image>().sprite = EquipmentMaster.instance.Skin8[_Player2Skin[5]]; //Hat
 
             //Update Player2 defences (resistance)
-            int _TemporaryINT = _Player2Stats[3];
-            Player2Defences[0].GetComponent<Text>().text = "Damage reduction: " + _TemporaryINT.ToString();
-            _TemporaryINT = 1 + GameMaster.instance.Player2Level + _Player2Stats[2];
-            Player2Defences[1].GetComponent<Text>().text = "Max HP:" + _TemporaryINT.ToString();
-            _TemporaryINT = _Player2Stats[0] + 9;
-            Player2Defences[2].GetComponent<Text>().text = "DMG: "+_Player2Stats[0].ToString() +"-"+ _TemporaryINT.ToString();
+            Player2Defences[0].GetComponent<Text>().text = "Damage reduction: " + _Player2Stats[3].ToString();
+            Player2Defences[1].GetComponent<Text>().text = "Max HP:" + (1 + GameMaster.instance.Player2Level + _Player2Stats[2]).ToString();
+            Player2Defences[2].GetComponent<Text>().text = "DMG: "+_Player2Stats[0].ToString() +"-"+ (_Player2Stats[0] + 9).ToString();
         }
     }
     #endregion
